@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[System.Serializable]
+public class StoreItem_Level : IStoreItem {
+	public string productID;
+	public MainMenu_Menu_Play level;
+	
+	public void SetBuyButton () {
+		level.SetProductID( this, productID );
+	}
+	
+	public string GetProductID () {
+		return productID;
+	}
+	
+	public void UnlockProduct () {
+		level.BuyLevel ();
+	}
+}
+
+[System.Serializable]
+public class StoreItem_Weapon : IStoreItem {
+    public string productID;
+    public MainMenu_Shop_Weapon weapon;
+
+    public void SetBuyButton () {
+        weapon.buyButton.SetProductID( this, productID );
+    }
+
+    public string GetProductID () {
+        return productID;
+    }
+	
+	public void UnlockProduct () {
+        weapon.BuyWeapon ();
+    }
+}
