@@ -276,15 +276,18 @@ public class Enemy_Controller : MonoBehaviour {
 				audio.Play();
 			}
 			
-			// False means the route is finished; the enemy despawns and requests a respawn without
-			// counting a kill.
+			// False means the route is finished: the enemy reached the target and despawns; it is
+			// counted, and a respawn is requested only when AddEnemiesReachedTarget returns true.
 			if(!spawner.waypointPath.SetNextWaypoint())
 			{
 				//Enemy is done with his route...
 				_animator.SetBool("Hit", false);
 				
 				_state = EnemyState.Dead;
-				ActiveSpawnEvent.RequestRespawn(this, spawnDelay);
+				if(Level_Manager.Instance.AddEnemiesReachedTarget() == true)
+				{
+					ActiveSpawnEvent.RequestRespawn(this, spawnDelay);
+				}
 				gameObject.SetActiveRecursively(false);
 			}
 			else

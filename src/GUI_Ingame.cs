@@ -28,7 +28,7 @@ public class GUI_Ingame : MonoBehaviour
 		
 		// Only the presence of this key matters, not its stored value.
 		if(!PlayerPrefs.HasKey("ad_banner_disabled")) {
-			AdMobAndroid.createBanner(AdMobAndroidAd.smartBanner, AdMobAdPlacement.bottomCenter);
+			AdMobAndroid.createBanner(AdMobAndroidAd.smartBanner, AdMobAdPlacement.BottomCenter);
 		}
 		
 		this.HideGUI();

@@ -65,7 +65,7 @@ public class MainMenu_Menu_Play : MonoBehaviour {
 			int aggregateStars = 0;
 			for(int i = 0; i < 12; i++)
 			{
-				int result = Helper_Score.GetStars(levelID + 1, i);
+				int result = Helper_Score.GetStars(levelID, i);
 				aggregateStars += result;
 			}
 			

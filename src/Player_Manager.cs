@@ -7,12 +7,15 @@ public interface IWeapon {
 	int Accuracy { get; set; }
 	
 	bool IsMax { get; set; }
+	
+	void Fire();
 }
 
 public class Player_Manager : MonoBehaviour {
 	private static Player_Manager _instance;
 	public IWeapon activeWeapon;
 	public GameState gameState;
+	public GameObject[] weapons;
 	
 	public static Player_Manager Instance { get { return _instance; } }
 	public int ShotsFired { get; set; }
@@ -23,6 +26,10 @@ public class Player_Manager : MonoBehaviour {
 	
 	void Awake () {
 		_instance = this;
+		// Only the weapon equipped in the shop is on; its Start makes it the active weapon.
+		for ( int i = 0; i < weapons.Length; i++ ) {
+			weapons[i].SetActive ( i == PlayerPrefs.GetInt ( "equiped_weapon_id" ) );
+		}
 	}
 	
 	void Start () {

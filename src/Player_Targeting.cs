@@ -65,7 +65,7 @@ public class Player_Targeting : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Player_Manager.Instance.gameState != GameState.Running)
+		if(Player_Manager.Instance.gameState != GameState.Play)
 			return;
 		
 		if(SystemInfo.deviceType == DeviceType.Desktop) {

@@ -32,6 +32,11 @@ public class Player_Weapon_ETX50 : MonoBehaviour, IWeapon {
 	
 	private Vector2 _actualRecoil = Vector2.zero;
 	
+	public int BaseDamage { get; set; }
+	public int Efficiency { get; set; }
+	public int Accuracy { get; set; }
+	public bool IsMax { get; set; }
+	
 	void Start () {
 		_rateOfFire = 60f / fireRate;
 		_availableProjectile = 0;

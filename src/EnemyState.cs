@@ -1,0 +1,1 @@
+public enum EnemyState { Spawn, Move, Hit, Dead }

@@ -1,0 +1,4 @@
+public interface IStoreItem {
+	string GetProductID ();
+	void UnlockProduct ();
+}
