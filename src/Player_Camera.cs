@@ -83,9 +83,11 @@ public class Player_Camera : MonoBehaviour {
 			
 			if ( _zoomed ) {
 				_targetFOV = zoomFOV;
+				Player_BulletTime.Instance.EnterBulletTime ( zoomTime );
 			}
 			else {
 				_targetFOV = _normalFOV;
+				Player_BulletTime.Instance.ExitBulletTime ( zoomTime );
 			}
 			
 			StartFOVLerp ();
