@@ -438,7 +438,7 @@ public static class Scenes
 		manager.weapons = new GameObject[Weapons.Length];
 		for (int i = 0; i < Weapons.Length; i++)
 		{
-			GameObject weaponObject = manager.weapons[i] = Obj("Weapon" + Weapons[i], cameraObject);
+			GameObject weaponObject = manager.weapons[i] = At(Obj("Weapon" + Weapons[i], cameraObject), 0f, 0f, 0f);
 			weaponObject.AddComponent<AudioSource>();
 			weaponObject.AddComponent<Level_SoundSource>();
 			dynamic weapon = weaponObject.AddComponent(Type.GetType("Player_Weapon_" + Weapons[i] + ", Game"));
