@@ -55,6 +55,8 @@ public class GUI_Pause_Settings_Sensitivity : MonoBehaviour
         if(_curSensitivity > 10)
             _curSensitivity = 10;
             
+        PlayerPrefs.SetInt("settings_sensitivity", _curSensitivity);
+        PlayerPrefs.Save();
         sensitivityLabel.text = "sensitivity " + _curSensitivity;
     }
     
@@ -64,6 +66,8 @@ public class GUI_Pause_Settings_Sensitivity : MonoBehaviour
         if(_curSensitivity < 1)
             _curSensitivity = 1;
             
+        PlayerPrefs.SetInt("settings_sensitivity", _curSensitivity);
+        PlayerPrefs.Save();
         sensitivityLabel.text = "sensitivity " + _curSensitivity;
     }
 }

@@ -7,6 +7,11 @@ public class MainMenu_Shop_Menu : MonoBehaviour {
 	
 	void Start () {
 		HideMenu();
+		//the default weapon is unlocked for the first time a player opens the shop
+		if ( !PlayerPrefs.HasKey( "unlocked_weapon_id0" ) ) {
+			PlayerPrefs.SetInt( "unlocked_weapon_id0", 1 );
+			PlayerPrefs.Save();
+		}
 		_activeWeapon = weaponButtons[PlayerPrefs.GetInt("equiped_weapon_id")].weapon;
 		
 		foreach ( MainMenu_Shop_WeaponButton item in weaponButtons ) {

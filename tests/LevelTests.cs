@@ -293,6 +293,8 @@ public class LevelTests : GameTest
 		Assert.Contains("sensitivity 1", Run());
 		Run("click Resume", "wait 0.5", "swipe 100 0");
 		Assert.Equal(20f, Yaw(), 1);
+		Run("click PauseButton", "click PauseMainMenu", "wait 1", "click Map1", "wait 1", "click Event1", "wait 3", "click PauseButton");
+		Assert.Contains("sensitivity 2", Run("click SensitivityPlus"));
 	}
 
 	[Fact]

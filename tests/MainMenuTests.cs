@@ -129,6 +129,10 @@ public class MainMenuTests : GameTest
 		Assert.Equal(Color.yellow, Named("L96Button").GetComponent<UILabel>().color);
 		Run("click ShopBack", "click Map1", "wait 1", "click Event1", "wait 1");
 		Assert.IsType<Player_Weapon_L96>(Player_Manager.Instance.activeWeapon);
+		Run("wait 2", "click PauseButton", "click PauseMainMenu", "wait 1", "click ShopButton", "click M40Button");
+		Assert.Contains("label M40Equip: equipped", Run("click M40Equip"));
+		Run("click ShopBack", "click Map1", "wait 1", "click Event1", "wait 1");
+		Assert.IsType<Player_Weapon_M40>(Player_Manager.Instance.activeWeapon);
 	}
 
 	[Fact]
