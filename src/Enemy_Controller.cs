@@ -139,6 +139,7 @@ public class Enemy_Controller : MonoBehaviour {
 			_movementScript.ResetPath();
 			
 			_waypointSet = false;
+			_isHit = false;
 			
 			_state = EnemyState.Spawn;
 			StateMethod = EnterState_Spawn;

@@ -41,7 +41,7 @@ public class GUI_FadePlane : MonoBehaviour
 			if(this.planeTexture.color.a < 0.85f) 
 			{
 				this.planeTexture.color = Color.Lerp(this.planeTexture.color, this.endColor, this.fadeTime * Time.fixedDeltaTime);
-				Player_Camera.Instance.Blur.blurAmount = Mathf.Lerp(0, this.endBlurAmount, 1- (this.fadeTime/(this.fadeTime * Time.fixedDeltaTime)) );
+				Player_Camera.Instance.Blur.blurAmount = Mathf.Lerp(0, this.endBlurAmount, this.planeTexture.color.a / 0.85f );
 			}
 			else
 			{

@@ -78,13 +78,13 @@ public class GUI_Helper : MonoBehaviour
 		if(factor <= 1)	// set
 		{
 			source.font = (Font)Resources.Load(smallFontFile);
-			source.material = (Material)Resources.Load(smallFontFile);
+			source.material = (Material)Resources.Load(smallFontFile.Insert(smallFontFile.LastIndexOf('/') + 1, "m_"));
 		}
 		
 		if(factor > 1)	// set big fonts
 		{
 			source.font = (Font)Resources.Load(largeFontFile);
-			source.material = (Material)Resources.Load(largeFontFile);
+			source.material = (Material)Resources.Load(largeFontFile.Insert(largeFontFile.LastIndexOf('/') + 1, "m_"));
 		}
 	}
 	

@@ -60,6 +60,7 @@ public class GUI_LevelSelect_Button : MonoBehaviour
 		}
 		this.unlockedButton.SetActiveRecursively(true);
 		this.button = this.unlockedButton;
+		UIEventListener.Get(this.button).onClick -= this.OnClick;
 		UIEventListener.Get(this.button).onClick += this.OnClick;
 	}
 	
@@ -78,6 +79,7 @@ public class GUI_LevelSelect_Button : MonoBehaviour
 			// count of 0 or less falls back to the plain unlocked look.
 			this.starsButtons[stars-1].SetActiveRecursively(true);
 			this.button = this.starsButtons[stars-1];
+			UIEventListener.Get (this.button).onClick -= this.OnClick;
 			UIEventListener.Get (this.button).onClick += this.OnClick;
 		}
 		else

@@ -68,7 +68,7 @@ public class GUI_TouchController : MonoBehaviour
         {
             //only track 2 touches
             if(touch.fingerId > 1)
-                break;
+                continue;
             
             //begin touch
             if(touch.phase == TouchPhase.Began)

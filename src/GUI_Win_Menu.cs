@@ -108,7 +108,7 @@ public class GUI_Win_Menu : MonoBehaviour
         if(score > 0)
             highscoreText.text = score.ToString();
         else
-            highscoreText.text = scoreText.text;
+            highscoreText.text = _targetScore.ToString();
             
         headshotText.text = ((int)((float)Player_Manager.Instance.Headshots/(float)Player_Manager.Instance.EnemiesKilled * 100)).ToString() + "%";
         accuracyText.text = ((int)((float)Player_Manager.Instance.ShotsHit/(float)Player_Manager.Instance.ShotsFired * 100)).ToString() + "%";

@@ -35,7 +35,7 @@ public class Player_BulletTime : MonoBehaviour {
 	void Update () {
 		// if entering, fade to bullet time
 		if ( _entering ) {
-			Time.timeScale = Mathf.Lerp ( Time.timeScale, timeScaleAmount, _fadeTimer / _fadeTime );
+			Time.timeScale = Mathf.Lerp ( Time.timeScale, timeScaleAmount, 1 - _fadeTimer / _fadeTime );
 			
 			if ( _fadeTimer < 0.0f ) {
 				_entering = false;
@@ -49,7 +49,7 @@ public class Player_BulletTime : MonoBehaviour {
 		
 		// if exiting, fade out of bullet time
 		if ( _exiting ) {
-			Time.timeScale = Mathf.Lerp ( Time.timeScale, 1, _fadeTimer / _fadeTime );
+			Time.timeScale = Mathf.Lerp ( Time.timeScale, 1, 1 - _fadeTimer / _fadeTime );
 			
 			if ( _fadeTimer < 0.0f )
 			{

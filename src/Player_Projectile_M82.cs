@@ -61,7 +61,7 @@ public class Player_Projectile_M82 : MonoBehaviour, IProjectile {
 			if(_distanceFromStart > startDropDistance) {
 				
 				if(_speedDropTimer >= 0.1f) {
-					rigidbody.AddForce((-transform.forward * speedDrop) + ((-transform.up * verticalDrop) * (1f - (Mathf.Abs(rigidbody.velocity.z) / speed))));
+					rigidbody.AddForce((-transform.forward * speedDrop) + ((-transform.up * verticalDrop) * (1f - (Mathf.Abs(Vector3.Dot(rigidbody.velocity, transform.forward)) / speed))));
 					_speedDropTimer = 0f;
 				}
 				
@@ -69,7 +69,7 @@ public class Player_Projectile_M82 : MonoBehaviour, IProjectile {
 				
 			}
 			
-			if(Mathf.Abs(rigidbody.velocity.z) < 5f) {
+			if(Mathf.Abs(Vector3.Dot(rigidbody.velocity, transform.forward)) < 5f) {
 				DestroyProjectile();
 			}
 		}
@@ -127,14 +127,14 @@ public class Player_Projectile_M82 : MonoBehaviour, IProjectile {
 					foreach(ParticleSystem p in enemyHeadHitParticles) {
 						p.transform.position = _hit.point;
 						p.Play();
-						Player_Weapon_SoundEffects.Instance.PlayHitSurfaceClip(Audio_HitSurfaceType.EnemyHead);
 					}
+					Player_Weapon_SoundEffects.Instance.PlayHitSurfaceClip(Audio_HitSurfaceType.EnemyHead);
 				} else {
 					foreach(ParticleSystem p in enemyHitParticles) {
 						p.transform.position = _hit.point;
 						p.Play();
-						Player_Weapon_SoundEffects.Instance.PlayHitSurfaceClip(Audio_HitSurfaceType.Enemy);
 					}
+					Player_Weapon_SoundEffects.Instance.PlayHitSurfaceClip(Audio_HitSurfaceType.Enemy);
 				}
 				healthScript.SetHit(this, baseDamage, other, _distanceFromStart);
 				_hitEnemies++;

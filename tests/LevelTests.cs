@@ -131,11 +131,31 @@ public class LevelTests : GameTest
 		string s = Run();
 		Assert.Contains("score 50, combo 2", s);
 		Assert.DoesNotContain("Zombie1", s);
-		Assert.Contains("enemy Zombie1 Move, health 100", Run("wait 3.5"));
+		// the kill's hit is not carried into the next life
+		for (int i = 0; i < 105; i++)
+		{
+			Run("wait 0.01");
+			Assert.NotEqual(EnemyState.Hit, Enemy(1).Controller.State);
+		}
+		Assert.Contains("enemy Zombie1 Move, health 100", Run());
 		Run("wait 1", "swipe 0 -30", "tap", "wait 0.3");
 		Assert.True(Named("concreteParticles").GetComponent<ParticleSystem>().isPlaying);
 		Assert.Equal(3, Player.ShotsFired);
 		Assert.Equal(2, Player.ShotsHit);
+		// every weapon's projectile flies in a level laid out along x
+		for (int w = 0; w < 4; w++)
+		{
+			EngineLoop.Reset();
+			PlayerPrefs.SetInt("equiped_weapon_id", w);
+			Program.Start(false);
+			Play();
+			Camera.main.transform.parent = new GameObject("Rig").transform;
+			Camera.main.transform.parent.rotation = Quaternion.Euler(0f, 90f, 0f);
+			Enemy(1).Controller.MovementScript.StopAgent();
+			Enemy(1).transform.position += new Vector3(20f, 1.6f, 0f) - Enemy(1).bodyCollider[0].bounds.center;
+			Run("wait 1", "tap", "wait 0.3");
+			Assert.True(Enemy(1).CurHealth < 100);
+		}
 	}
 
 	[Fact]
@@ -251,6 +271,8 @@ public class LevelTests : GameTest
 	{
 		Play();
 		string s = Run("click PauseButton", "wait 1");
+		// the blur fades in with the plane
+		Assert.InRange(Player_Camera.Instance.Blur.blurAmount, 0.1f, 0.5f);
 		float timer = Level_Timer.Instance.Timer;
 		Vector3 at = Enemy(1).transform.position;
 		Assert.Equal(0f, Time.timeScale);
@@ -270,7 +292,10 @@ public class LevelTests : GameTest
 		s = Run("wait 3", "click PauseButton", "click LevelMenu");
 		Assert.Contains("clickable: Event1, LevelSelectMainMenu", s);
 		Assert.DoesNotContain("enemy", s);
-		Assert.Contains("scene 1 (main menu)", Run("click Event1", "wait 3", "click PauseButton", "click PauseMainMenu", "wait 1"));
+		Run("click Event1", "wait 3");
+		// the level select shown a second time loads the event once: a spawner an enemy
+		Assert.Equal(Level.activeSpawnEvent.enemies.Length, Level.activeSpawnEvent.spawners.Count(sp => sp.Occupied));
+		Assert.Contains("scene 1 (main menu)", Run("click PauseButton", "click PauseMainMenu", "wait 1"));
 	}
 
 	[Fact]
@@ -539,6 +564,8 @@ public class LevelTests : GameTest
 		Screen.width = 960;
 		GUI_Helper.CalculateFontSize(text);
 		Assert.Equal("INFO_TEXT_IPAD1", text.font.name);
+		GUI_Helper.CalculateFontSize(text, "fonts/INFO_TEXT_IPAD1", "fonts/INFO_TEXT_IPAD3");
+		Assert.Equal("m_INFO_TEXT_IPAD1", text.material.name);
 		Screen.height = 640;
 		Run("wait 0.1");
 		Camera scope = Named("ScopeCamera").GetComponent<Camera>();
