@@ -63,10 +63,9 @@ public class MainMenu_Menu_Play : MonoBehaviour {
 		if(_unlocked)
 		{
 			int aggregateStars = 0;
-			for(int i = 0; i < 12; i++)
+			for(int i = 0; i < Helper_Score.eventsPerLevel; i++)
 			{
-				int result = Helper_Score.GetStars(levelID, i);
-				aggregateStars += result;
+				aggregateStars += Helper_Score.GetStars(levelID, i);
 			}
 			
 			starsLabel.text = aggregateStars + " earned";
