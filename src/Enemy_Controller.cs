@@ -113,8 +113,7 @@ public class Enemy_Controller : MonoBehaviour {
 		{
 			// E.g. "Base Layer" with clip "HitA" hashes "Base Layer.HitA", the value State_Hit
 			// compares against.
-			int hash = Animator.StringToHash(animProperties.hitAnimLayer + "." + animProperties.hitAnims[i].name);
-			_hitAnimStates[i] = hash;
+			_hitAnimStates[i] = Animator.StringToHash(animProperties.hitAnimLayer + "." + animProperties.hitAnims[i].name);
 		}
 	}
 	

@@ -65,8 +65,7 @@ public class GUI_Win_BuyBetterWeapon : MonoBehaviour
 	void YesPressed(GameObject go)
 	{
 		GameObject shopLoader = Instantiate(shopLoaderPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-		GUI_GoToShop s = shopLoader.GetComponent<GUI_GoToShop>();
-		s.LoadedWeapon = _weaponRandom + 2;
+		shopLoader.GetComponent<GUI_GoToShop>().LoadedWeapon = _weaponRandom + 2;
 		
 		
 	    SendStatistics("spawn event " + Level_Manager.Instance.ActiveSpawnEventID.ToString(), " go to shop weapon " + weapons[_weaponRandom].name);

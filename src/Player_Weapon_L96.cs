@@ -56,8 +56,7 @@ public class Player_Weapon_L96 : MonoBehaviour, IWeapon {
 	void Update() {
 		
 		if(_fireRateTimer > 0f) {
-			float fireRateMultiplier = 1f;
-			_fireRateTimer -= Time.deltaTime * fireRateMultiplier;
+			_fireRateTimer -= Time.deltaTime;
 		}
 		
 		RaycastHit hit;
