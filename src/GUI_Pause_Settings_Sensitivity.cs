@@ -20,7 +20,7 @@ public class GUI_Pause_Settings_Sensitivity : MonoBehaviour
     {
         get 
         {
-            return (float)_curSensitivity * .2f; 
+            return _curSensitivity * .2f; 
         }
     }
     

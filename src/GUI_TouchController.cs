@@ -109,7 +109,7 @@ public class GUI_TouchController : MonoBehaviour
                 {
                     _touches[touch.fingerId].swipeVector = _touches[touch.fingerId].beganPos - touch.position;
                     
-                    playerTargeting.CalculateAimInput((Vector3)_touches[touch.fingerId].swipeVector);
+                    playerTargeting.CalculateAimInput(_touches[touch.fingerId].swipeVector);
                 
                     //calculated the total swipe distance in order to check for the tap deadzone
                     _touches[touch.fingerId].totalSwipeDistance += _touches[touch.fingerId].swipeVector.magnitude;

@@ -110,8 +110,8 @@ public class GUI_Win_Menu : MonoBehaviour
         else
             highscoreText.text = _targetScore.ToString();
             
-        headshotText.text = ((int)((float)Player_Manager.Instance.Headshots/(float)Player_Manager.Instance.EnemiesKilled * 100)).ToString() + "%";
-        accuracyText.text = ((int)((float)Player_Manager.Instance.ShotsHit/(float)Player_Manager.Instance.ShotsFired * 100)).ToString() + "%";
+        headshotText.text = ((int)((float)Player_Manager.Instance.Headshots/Player_Manager.Instance.EnemiesKilled * 100)).ToString() + "%";
+        accuracyText.text = ((int)((float)Player_Manager.Instance.ShotsHit/Player_Manager.Instance.ShotsFired * 100)).ToString() + "%";
         bestComboText.text = Player_Manager.Instance.BestCombo.ToString();
         
         for(int i = 0; i < stars.Length; i ++)
@@ -140,7 +140,7 @@ public class GUI_Win_Menu : MonoBehaviour
             Helper_Score.SetAccuracyMedal(Application.loadedLevel, Level_Manager.Instance.ActiveSpawnEventID);
             accuracyMedal.enabled = true;
             
-            ReportAchievement((long)((float)Helper_Score.GetTotalAccuracyMedals(Application.loadedLevel) / (float)Helper_Score.eventsPerLevel * 100), accuracyMedalAchievementID);
+            ReportAchievement((long)((float)Helper_Score.GetTotalAccuracyMedals(Application.loadedLevel) / Helper_Score.eventsPerLevel * 100), accuracyMedalAchievementID);
         }
         
         if(Helper_Score.GetEfficiencyMedal(Application.loadedLevel, Level_Manager.Instance.ActiveSpawnEventID))
@@ -152,7 +152,7 @@ public class GUI_Win_Menu : MonoBehaviour
             Helper_Score.SetEfficiencyMedal(Application.loadedLevel, Level_Manager.Instance.ActiveSpawnEventID);
             efficiencyMedal.enabled = true;
             
-            ReportAchievement((long)((float)Helper_Score.GetTotalEfficiencyMedals(Application.loadedLevel) / (float)Helper_Score.eventsPerLevel * 100), efficiencyMedalAchievementID);
+            ReportAchievement((long)((float)Helper_Score.GetTotalEfficiencyMedals(Application.loadedLevel) / Helper_Score.eventsPerLevel * 100), efficiencyMedalAchievementID);
         }
 
     }
