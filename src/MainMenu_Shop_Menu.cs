@@ -48,7 +48,7 @@ public class MainMenu_Shop_Menu : MonoBehaviour {
 		_activeWeapon.SetButtons();
 	}
 	
-	void WeaponButtonClicked ( MainMenu_Shop_Weapon id ) {
+	void WeaponButtonClicked ( MainMenu_Shop_Weapon weapon ) {
 		_activeWeapon.weaponParent.SetActive ( false );
 		_activeWeapon.ResetTween ();
 		
@@ -56,7 +56,7 @@ public class MainMenu_Shop_Menu : MonoBehaviour {
 			item.ResetButton();
 		}
 		
-		_activeWeapon = id;
+		_activeWeapon = weapon;
 		_activeWeapon.weaponParent.SetActive( true );
 		_activeWeapon.SetButtons();
 		_activeWeapon.PlayTween();

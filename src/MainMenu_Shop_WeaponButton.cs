@@ -8,7 +8,7 @@ public class MainMenu_Shop_WeaponButton : MonoBehaviour {
 	public Color selectedColor = Color.white;
 	public Color defaultColor = Color.gray;
 	
-	public delegate void EventHandler( MainMenu_Shop_Weapon id );
+	public delegate void EventHandler( MainMenu_Shop_Weapon weapon );
 	public event EventHandler onButtonClick;
 	
 	void Start () {
@@ -53,9 +53,9 @@ public class MainMenu_Shop_WeaponButton : MonoBehaviour {
 		}
 	}
 	
-	void OnButtonClick ( MainMenu_Shop_Weapon id ) {
+	void OnButtonClick ( MainMenu_Shop_Weapon weapon ) {
 		if ( onButtonClick != null ) {
-			onButtonClick( id );
+			onButtonClick( weapon );
 		}
     }
 }
